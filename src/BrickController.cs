@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BrickController : MonoBehaviour {
+	
+	[SerializeField]
+	protected GameObject activator;
+	
+	protected virtual void Activity(){
+		
+	}
+}
