@@ -93,9 +93,8 @@ public class GameManagerController : MonoBehaviour
         // not the number of SQ_ keys.
         LoadCharacterStatus(spriteCharacters.Length);
         
-        // currMap starts at the highest unlocked level, not at "CurrentMap"; SetCurrentMap is what
-        // later makes them differ.
-        currMap = PlayerPrefs.GetInt("Maps");
+        // currMap starts at the level being played, which SetCurrentMap keeps in "CurrentMap".
+        currMap = PlayerPrefs.GetInt("CurrentMap");
 
         maxLife = PlayerPrefs.GetInt("MaxLife");
 
@@ -317,8 +316,7 @@ public class GameManagerController : MonoBehaviour
     }
 
 	/// <summary>
-	/// Writes only to PlayerPrefs; bCharacters stays stale until LoadCharacterStatus runs again,
-	/// and SQ_0 is left as is.
+	/// Writes SQ_1 to SQ_21 and reloads bCharacters from them; SQ_0 is left as is.
 	/// </summary>
 	public void OpenAllCharacter() {
     	PlayerPrefs.SetInt("SQ_1", 1);
@@ -342,5 +340,6 @@ public class GameManagerController : MonoBehaviour
     	PlayerPrefs.SetInt("SQ_19", 1);
     	PlayerPrefs.SetInt("SQ_20", 1);
     	PlayerPrefs.SetInt("SQ_21", 1);
+    	LoadCharacterStatus(spriteCharacters.Length);
     }
 }

@@ -88,6 +88,7 @@ public class PlayerController : MonoBehaviour {
         GameManagerController.instance.life = GameManagerController.instance.maxLife;
 
         GameManagerController.instance.isLose = false;
+        GameManagerController.instance.isWinAll = false;
 
         // Speed grows with scene index: levels 1 to 15 run at 3 units/s, 16 to 25 at 5, and later
         // levels at 8.
