@@ -89,11 +89,11 @@ namespace UnityEngine
     public static class Application
     {
         public static int loadedLevel { get; internal set; }
-        public static string loadedLevelName { get { return EngineHost.scenes[loadedLevel].Item1; } }
+        public static string loadedLevelName { get { return EngineHost.scenes[loadedLevel].name; } }
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void LoadLevel(int index) { EngineHost.pendingLevel = index; }
-        public static void LoadLevel(string name) { LoadLevel(EngineHost.scenes.FindIndex(s => s.Item1 == name)); }
+        public static void LoadLevel(string name) { LoadLevel(EngineHost.scenes.FindIndex(s => s.name == name)); }
         public static void OpenURL(string url) { Console.WriteLine("Application.OpenURL " + url); }
         public static void Quit() { EngineHost.quit = true; }
     }
