@@ -77,8 +77,7 @@ public static class Scenes
 
 		GameObject topBar = Obj("TopBar");
 		Add<UITopBarController>(topBar, "txtLife", Label(topBar, ""), "txtLevel", Label(topBar, ""), "txtGameMoney", Label(topBar, ""));
-		GameObject black = Obj("Black", active: false);
-		Add<Image>(black, "sprite", Blank<Sprite>("black"));
+		GameObject black = Black();
 		GameObject countDown = Obj("CountDown", active: false);
 		CountDownResumeController countDownController = Add<CountDownResumeController>(countDown, "txtCount", Label(countDown, ""));
 		GameObject pausePanel = Obj("PausePanel", active: false);
@@ -146,24 +145,23 @@ public static class Scenes
 		for (int i = 0; i < 30; i++)
 		{
 			txtMap[i] = Label(null, (i + 1).ToString()).gameObject;
-			mapLock[i] = Picture(null, "lock").gameObject;
+			mapLock[i] = Picture("lock").gameObject;
 		}
 		Add<MapchoseController>(Obj("MapChose"), "MapLock", mapLock, "txtMap", txtMap);
 	}
 
 	static void Setting()
 	{
-		Add<SettingController>(Obj("Setting"), "sound", Picture(null, null), "music", Picture(null, null), "vibra", Picture(null, null),
+		Add<SettingController>(Obj("Setting"), "sound", Picture(null), "music", Picture(null), "vibra", Picture(null),
 			"spriteSound", OnOff("sound"), "spriteMusic", OnOff("music"), "spriteVibra", OnOff("vibration"));
 	}
 
 	static void Shop()
 	{
-		GameObject black = Picture(null, "black").gameObject;
-		black.SetActive(false);
+		GameObject black = Black();
 		GameObject barSuggest = Obj("BarSuggest", active: false);
 		Label(barSuggest, "Not enough coins. Get more?");
-		Add<ShopController>(Obj("Shop"), "iconPlayer", Picture(null, null).gameObject, "instancePlayer", Picture(null, null).gameObject,
+		Add<ShopController>(Obj("Shop"), "iconPlayer", Picture(null).gameObject, "instancePlayer", Picture(null).gameObject,
 			"arrSpritePlayer", Characters(), "btnBuy", Label(null, "BUY").gameObject, "btnChose", Label(null, "CHOOSE").gameObject,
 			"moneyToBuy", 100, "txtMoney", Label(null, ""), "txtMoneyToBuy", Label(null, ""), "black", black, "BarSuggest", barSuggest);
 	}
@@ -217,9 +215,17 @@ public static class Scenes
 		return Add<Text>(Obj("Text", parent: parent), "text", text);
 	}
 
-	static Image Picture(GameObject parent, string sprite)
+	static Image Picture(string sprite)
 	{
-		return Add<Image>(Obj("Image", parent: parent), "sprite", sprite == null ? null : Blank<Sprite>(sprite));
+		return Add<Image>(Obj("Image"), "sprite", sprite == null ? null : Blank<Sprite>(sprite));
+	}
+
+	/// <summary>The black overlay behind a panel, hidden until the panel opens.</summary>
+	static GameObject Black()
+	{
+		GameObject black = Picture("black").gameObject;
+		black.SetActive(false);
+		return black;
 	}
 
 	/// <summary>Adds a component and sets its serialized fields by name, as Unity's loader does.</summary>
