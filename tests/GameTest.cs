@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -12,7 +13,6 @@ using Object = UnityEngine.Object;
 /// </summary>
 public abstract class GameTest
 {
-	protected const string Sku = "com.dalsavo.geometry.dash.squarejump.";
 	readonly StringWriter output = new StringWriter();
 
 	protected GameTest()
@@ -34,6 +34,12 @@ public abstract class GameTest
 	protected static void Run(params string[] commands)
 	{
 		foreach (string command in commands) Program.Run(command);
+	}
+
+	/// <summary>The game's product whose SKU ends so, from the list that the menu hands to the store.</summary>
+	protected static string Sku(string end)
+	{
+		return AndroidInAppPurchaseManager.instance.inventory.products.Single(p => p.SKU.EndsWith("." + end)).SKU;
 	}
 
 	protected static string Scene { get { return Application.loadedLevelName; } }

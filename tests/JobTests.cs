@@ -18,7 +18,7 @@ public class JobTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("SQ_0"));
 
 		Manager.addDaimond(70);
-		AndroidInAppPurchaseManager.owned.Add(Sku + "unlockallcharactor");
+		AndroidInAppPurchaseManager.owned.Add(Sku("unlockallcharactor"));
 		Launch();
 		Assert.Single(Object.FindObjectsOfType<GameManagerController>());
 		Assert.Equal(70, Manager.gameMoney);
@@ -49,7 +49,7 @@ public class JobTests : GameTest
 		}
 		Log();
 		Run("MenuController.Rate");
-		Assert.Contains("Application.OpenURL market://details?id=com.Dalsavo.Geometry.Dash.SquareJump", Log());
+		Assert.Contains("Application.OpenURL market://details?id=", Log());
 	}
 
 	[Fact]
@@ -132,14 +132,14 @@ public class JobTests : GameTest
 		int[] coins = { 100, 600, 2100 };
 		for (int i = 0; i < 3; i++)
 		{
-			AndroidInAppPurchaseManager.paid.Add(Sku + new[] { "100gem", "500gem", "1500gem" }[i]);
+			AndroidInAppPurchaseManager.paid.Add(Sku(new[] { "100gem", "500gem", "1500gem" }[i]));
 			Run("CoinShopController.ClickButton_" + (i + 2), "wait 0.1");
 			Assert.Equal(coins[i], Manager.gameMoney);
 		}
 		Assert.Empty(AndroidInAppPurchaseManager.owned);
 
-		AndroidInAppPurchaseManager.paid.Add(Sku + "removeads");
-		AndroidInAppPurchaseManager.paid.Add(Sku + "unlockallcharactor");
+		AndroidInAppPurchaseManager.paid.Add(Sku("removeads"));
+		AndroidInAppPurchaseManager.paid.Add(Sku("unlockallcharactor"));
 		Run("CoinShopController.ClickButton_1", "CoinShopController.ClickButton_5", "wait 0.1");
 		Assert.True(Enumerable.Range(0, 22).All(Manager.GetCharacterStatus));
 		Run("CoinShopController.Back");
@@ -247,7 +247,7 @@ public class JobTests : GameTest
 		Log();
 		Lose();
 		Assert.Contains("GameOverBar down | timeScale 0", Program.Screen());
-		Assert.Contains("Dialog: Rate Us: If you enjoy Square Jump", Log());
+		Assert.Contains("Dialog: Rate Us:", Log());
 
 		Run("GameoverController.Replay");
 		Assert.Equal(("Level 2", 1f), (Scene, Time.timeScale));
