@@ -37,7 +37,7 @@ public static class Program
 	/// <summary>
 	/// Class.Method [number] clicks a button or plays an animation event: it calls that method on
 	/// the component of that class. tap touches the game, escape is the back key, pause and resume send the app to the
-	/// background and back, wait S runs S seconds of frames.
+	/// background and back, launch closes the app and opens it again, wait S runs S seconds of frames.
 	/// </summary>
 	public static void Run(string command)
 	{
@@ -49,6 +49,7 @@ public static class Program
 			case "escape": EngineHost.Press(KeyCode.Escape); break;
 			case "pause": EngineHost.ApplicationPause(true); break;
 			case "resume": EngineHost.ApplicationPause(false); break;
+			case "launch": Scenes.Launch(); break;
 			case "wait": frames = Math.Max(1, (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime)); break;
 			default:
 				string[] names = words[0].Split('.');
@@ -61,7 +62,9 @@ public static class Program
 				method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, words.Skip(1).Select(w => (object)int.Parse(w)).ToArray(), null);
 				break;
 		}
-		for (int i = 0; i < frames && !EngineHost.quit; i++) EngineHost.Frame(FrameTime);
+		// A scene loaded by the last frame runs its Start in one more frame, before it is first drawn.
+		bool loaded = false;
+		for (int i = 0; (i < frames || loaded) && !EngineHost.quit; i++) loaded = EngineHost.Frame(FrameTime);
 	}
 
 	/// <summary>What the screen shows: the scene, active Texts and Images, bars down, timeScale, and on a level the player.</summary>
@@ -73,7 +76,7 @@ public static class Program
 		parts.AddRange(UnityEngine.Object.FindObjectsOfType<Animator>().Where(a => a.GetBool("Down")).Select(a => a.name + " down"));
 		parts.Add("timeScale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
 		PlayerController player = UnityEngine.Object.FindObjectsOfType<PlayerController>().FirstOrDefault();
-		if (player != null) parts.Add("player " + player.transform.position + " lives " + GameManagerController.instance.life);
+		if (player != null) parts.Add("player " + player.GetComponent<SpriteRenderer>().sprite.name + " " + player.transform.position + " lives " + GameManagerController.instance.life);
 		return string.Join(" | ", parts);
 	}
 }

@@ -27,8 +27,7 @@ public abstract class GameTest
 	/// <summary>Launches the app again; a few frames let the store answer.</summary>
 	protected static void Launch()
 	{
-		Scenes.Launch();
-		Run("wait 0.1");
+		Run("launch", "wait 0.1");
 	}
 
 	protected static void Run(params string[] commands)

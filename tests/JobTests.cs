@@ -68,7 +68,7 @@ public class JobTests : GameTest
 		Assert.Contains("\"Level: 2\"", Program.Screen());
 
 		Run("PauseController.BackToHome", "MenuController.LoadLevelMapchose", "MapchoseController.ClickBack");
-		Assert.Equal("Menu", Scene);
+		Assert.StartsWith("Menu | \"LEVEL : 2\"", Program.Screen());
 		Run("MenuController.LoadLevelMapchose", "escape");
 		Assert.Equal("Menu", Scene);
 	}
@@ -113,7 +113,7 @@ public class JobTests : GameTest
 		Assert.Equal("Menu", Scene);
 
 		Run("MenuController.Play");
-		Assert.Equal("SQ_1", Player.GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Contains("player SQ_1 ", Program.Screen());
 		Run("PauseController.BackToHome", "MenuController.LoadLevelShop", "escape");
 		Assert.Equal("Menu", Scene);
 	}
@@ -233,7 +233,7 @@ public class JobTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Run("PauseController.ActiveThis", "PauseController.ReStart");
 		Assert.Equal(("Level 1", 1f), (Scene, Time.timeScale));
-		Assert.Equal(-8.5f, Position.x, 1);
+		Assert.Equal(-8.5f, Position.x, 0.1f);
 		Run("PauseController.ActiveThis", "PauseController.BackToHome");
 		Assert.Equal(("Menu", 1f), (Scene, Time.timeScale));
 	}

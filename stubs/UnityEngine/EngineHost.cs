@@ -64,8 +64,8 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) Send(b, "OnApplicationPause", status);
         }
 
-        /// <summary>One frame: Updates, OnGUI, coroutines, the trigger check, then a pending scene load.</summary>
-        public static void Frame(float seconds)
+        /// <summary>One frame: Updates, OnGUI, coroutines, the trigger check, then a pending scene load; true if it loaded one.</summary>
+        public static bool Frame(float seconds)
         {
             frame++;
             Time.unscaledDeltaTime = seconds;
@@ -89,7 +89,9 @@ namespace UnityEngine
             }
 
             CheckTriggers();
-            if (pendingLevel >= 0) Load();
+            if (pendingLevel < 0) return false;
+            Load();
+            return true;
         }
 
         static bool Running(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
