@@ -15,8 +15,7 @@ public static class Program
 
 	public static void Main()
 	{
-		Scenes.Launch();
-		EngineHost.Frame(FrameTime);
+		Run("launch");
 		Console.WriteLine(Screen());
 		string line;
 		while (!EngineHost.quit && (line = Console.ReadLine()) != null)
