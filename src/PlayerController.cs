@@ -403,6 +403,10 @@ public class PlayerController : MonoBehaviour {
     /// </summary>
     void Win()
     {
+        if (bIsWin)
+            return;
+
+        bIsWin = true;
 
         if (Application.loadedLevel < 30)
         {

@@ -267,6 +267,9 @@ public class JobTests : GameTest
 		PlayerPrefs.SetInt("CurrentMap", 30);
 		Run("MenuController.Play");
 		RunBothTracks();
+		Log();
+		Run("wait 0.5");
+		Assert.DoesNotContain("AudioSource.Play win", Log());
 		Assert.Contains("WonBar down | timeScale 0", Program.Screen());
 		Run("BarWonController.Back");
 		Assert.Equal(("Menu", 1f), (Scene, Time.timeScale));
