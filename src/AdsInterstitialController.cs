@@ -18,6 +18,11 @@ public class AdsInterstitialController : MonoBehaviour {
 
 	}
 	
+	void  OnDestroy(){
+		AndroidAdMobController.Instance.OnInterstitialLoaded -= OnInterstisialsLoaded;
+		AndroidAdMobController.Instance.OnInterstitialOpened -= OnInterstisialsOpen;
+	}
+	
 	void  OnInterstisialsLoaded(){
 		IsInterstisialsAdReady = true;
 	}

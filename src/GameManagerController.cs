@@ -83,11 +83,15 @@ public class GameManagerController : MonoBehaviour
             PlayerPrefs.SetInt("SQ_21", 0);
         }
 
-        // A second copy keeps the first instance but still runs the rest of Awake and calls
-        // DontDestroyOnLoad on itself.
+        // A second copy keeps the first instance and destroys itself.
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+            return;
         }
         // Must run before SelectCharacterSprite, and the array length follows the sprite count,
         // not the number of SQ_ keys.
